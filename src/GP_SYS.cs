@@ -282,8 +282,8 @@ namespace CS.Base.Doc
         {
             GP_Platform good = new GP_Platform();
             good.AppID = AppID;
-            good.NameCN = Name;
-            good.Name = NameCN;
+            good.NameCN = NameCN;
+            good.Name = Name;
             good.Days = 0;
             good.Status = GP_Status.NotAdded;
             
@@ -701,8 +701,8 @@ namespace CS.Base.Doc
                     DfSysInfo.MapIDs[1] = "KSP";
                     DfSysInfo.MapIDs[2] = "KSS";
                     DfSysInfo.MapIDs[3] = "KC2";
-                    DfSysInfo.MapIDs[4] = "KCS";
-                    DfSysInfo.MapIDs[5] = "KCP";
+                    DfSysInfo.MapIDs[4] = "KCP";
+                    DfSysInfo.MapIDs[5] = "KCS";
                 }
                 Update_Cat_Lan(DfSysInfo.AppID);
             }
