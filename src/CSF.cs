@@ -295,6 +295,7 @@ namespace CS.Base.Doc
             if (FileName == null || FileName.Length < 4) return FileName;
 
             string rfilename = GetFullFile(FileName, CSFolder.RDS_Media);
+            if (rfilename.Length == 0) return FileName;
             rfilename = rfilename.Remove(rfilename.Length - 3);
             if (File.Exists(rfilename + "bos"))
                 return CSF.GetShortFile(rfilename + "bos", CSFolder.RDS_Media);

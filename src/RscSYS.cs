@@ -264,9 +264,7 @@ namespace CS.Base.Doc
             if (_RSC_SysInfo == null)
             {
                 _RSC_SysInfo = new SysInfo();
-                // The built-in path leaves Version empty, unlike the loaded path, which sets
-                // RSCVersion.
-                _RSC_SysInfo.Version = "";
+                _RSC_SysInfo.Version = RSCVersion;
                 _RSC_SysInfo.User = RscSYS.UserType.User;
                 string MacroRoom = "CS.C\\RSC\\Map\\robot\\car.rdi";
                 string MacroRoomR3 = "CS.C\\RSC\\Map\\robot\\carR3.rdi";
@@ -651,8 +649,8 @@ namespace CS.Base.Doc
         public static void Init(string Cat, int ID)
         {
             
-            // Device settings are pushed on every call, even after initialisation, but before
-            // LoadDeafaultInfo this is the English default.
+            // Device settings are pushed on every call, even after initialisation; the language
+            // is pushed again once LoadDeafaultInfo has read the saved one.
             Device.CsDevManager.iLanguage = (int)InnerLanID;
             Device.CsDevManager.software = HW_StName;
             Device.CsDevManager.userType = HWType; 
@@ -664,6 +662,7 @@ namespace CS.Base.Doc
             // saved language; the map libraries must exist before UpdateRegStatus can set their
             // state.
             LoadDeafaultInfo();
+            Device.CsDevManager.iLanguage = (int)InnerLanID;
             CSF.LoadRecentFiles(); 
   
             InitSysInfo_RSC(false);

@@ -1,6 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 using CS.Base.Doc;
 
@@ -89,6 +92,24 @@ namespace CS.Base.Doc.Tests
             rds.Lay("store/media/CS.C/3d/a.bos");
             Assert.Equal("CS.C\\3d\\a.bos", CSF.Get3DObjFileName("CS.C\\3d\\a.xyz"));
             Assert.Equal("CS.C\\3d\\b.xyz", CSF.Get3DObjFileName("CS.C\\3d\\b.xyz"));
+
+            // A rooted path outside the RDS folder shows a message, then comes back unchanged.
+            CloseMessageWhenShown();
+            Assert.Equal("C:\\other\\a.xyz", CSF.Get3DObjFileName("C:\\other\\a.xyz"));
+        }
+
+        /// <summary>
+        /// Presses for the user on the next message box, which needs the X display that the test
+        /// command starts.
+        /// </summary>
+        private static void CloseMessageWhenShown()
+        {
+            new Thread(() =>
+            {
+                while (Application.OpenForms.Count == 0) Thread.Sleep(50);
+                Form f = Application.OpenForms[0];
+                f.BeginInvoke(new Action(f.Close));
+            }) { IsBackground = true }.Start();
         }
     }
 }

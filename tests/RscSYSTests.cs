@@ -29,7 +29,7 @@ namespace CS.Base.Doc.Tests
             Assert.Equal(6, si.platforms.Length);
             for (int i = 0; i < 6; i++) Assert.Equal((RscSYS.RSCAppID)i, RscSYS.getPlatform((RscSYS.RSCAppID)i).AppID);
             Assert.Equal(RscSYS.RegStatus.Registered, si.platforms[2].Status);
-            Assert.Equal("CoSpace Rescue : FS    V:3.7.6", si.platforms[2].ToString());
+            Assert.Equal("CoSpace Rescue : FS    V2.6.7:3.7.6", si.platforms[2].ToString());
         }
 
         [Fact]
