@@ -280,12 +280,12 @@ namespace CS.Base.Doc
        /// </summary>
        private static void InitSysInfo_OnePlatform(GP_AppID AppID, string NameCN, string Name, string[] MapIDs)
         {
-            GP_Platform good = new GP_Platform();
-            good.AppID = AppID;
-            good.NameCN = NameCN;
-            good.Name = Name;
-            good.Days = 0;
-            good.Status = GP_Status.NotAdded;
+            GP_Platform platform = new GP_Platform();
+            platform.AppID = AppID;
+            platform.NameCN = NameCN;
+            platform.Name = Name;
+            platform.Days = 0;
+            platform.Status = GP_Status.NotAdded;
             
             for (int i = 0; i < MapIDs.Length; i++) 
             {
@@ -303,11 +303,11 @@ namespace CS.Base.Doc
                 gm.NameCN = MapIDs[i];
                 gm.Status = GP_Status.UnRegistered ;
                 
-                good.Maps.Add(gm);
+                platform.Maps.Add(gm);
 
             }
 
-            _SysInfo.platforms[(int)AppID] = good;
+            _SysInfo.platforms[(int)AppID] = platform;
         
         
         }
@@ -315,39 +315,39 @@ namespace CS.Base.Doc
         private static void InitSysInfo()
         {
             _SysInfo = new SysInfo();
-            string title = "I - 初级";
-            string title_Ch = "GrandPrix - I";
+            string nameCN = "I - 初级";
+            string name = "GrandPrix - I";
 
-            InitSysInfo_OnePlatform(GP_AppID.KS2, title, title_Ch, MapIDs_FS);
+            InitSysInfo_OnePlatform(GP_AppID.KS2, nameCN, name, MapIDs_FS);
 
-            title = "II - 中级";
-            title_Ch = "GrandPrix - II";
+            nameCN = "II - 中级";
+            name = "GrandPrix - II";
 
-            InitSysInfo_OnePlatform(GP_AppID.KSP, title, title_Ch, MapIDs_U12);
+            InitSysInfo_OnePlatform(GP_AppID.KSP, nameCN, name, MapIDs_U12);
 
-            title = "III - 高级";
-            title_Ch = "GrandPrix - III";
+            nameCN = "III - 高级";
+            name = "GrandPrix - III";
 
-            InitSysInfo_OnePlatform(GP_AppID.KSS, title, title_Ch, MapIDs_U19);
+            InitSysInfo_OnePlatform(GP_AppID.KSS, nameCN, name, MapIDs_U19);
             
-            title = "First Step";
-            title_Ch = "First Step";
+            nameCN = "First Step";
+            name = "First Step";
             // Each KC platform looks for a single map folder named after its app.
-            string[] s2 = new string[]{"KC2" };
+            string[] kcMapIDs = new string[]{"KC2" };
 
-            InitSysInfo_OnePlatform(GP_AppID.KC2, title, title_Ch, s2);
+            InitSysInfo_OnePlatform(GP_AppID.KC2, nameCN, name, kcMapIDs);
 
-            title = "U12";
-            title_Ch = "U12";
-             s2 = new string[]{"KCP" };
+            nameCN = "U12";
+            name = "U12";
+             kcMapIDs = new string[]{"KCP" };
 
-            InitSysInfo_OnePlatform(GP_AppID.KCP, title, title_Ch, s2);
+            InitSysInfo_OnePlatform(GP_AppID.KCP, nameCN, name, kcMapIDs);
 
-            title = "U19";
-            title_Ch = "U19";
-             s2 = new string[]{"KCS" };
+            nameCN = "U19";
+            name = "U19";
+             kcMapIDs = new string[]{"KCS" };
 
-            InitSysInfo_OnePlatform(GP_AppID.KCS, title, title_Ch, s2);
+            InitSysInfo_OnePlatform(GP_AppID.KCS, nameCN, name, kcMapIDs);
 
    
         }
