@@ -192,7 +192,7 @@ namespace CS.Base.Doc
                                            "RS6", "RS7", "RS8",  "RS9", "RSA", "RSB" };
         public static string[] MapIDs_UNV = { "RU0", "RU1", "RU2", "RU3", "RU4", "RU5",
                                            "RU6", "RU7", "RU8",  "RU9", "RUA", "RUB" };
-        private static string HW_StName = "CSP";
+        private static string SoftwareName = "CSP";
         private static string HWType = "U1";
         /// <summary>
         /// The saved language choice; this one, not languageID, is written back to Sys.DI and
@@ -248,10 +248,10 @@ namespace CS.Base.Doc
             {
                 if (!bNew)
                 {
-                    string folder = CSF.Get(CSFolder.RDS_Media_CS) + "RSC\\Sys\\Sys.SI";
-                    if (File.Exists(folder))
+                    string file = CSF.Get(CSFolder.RDS_Media_CS) + "RSC\\Sys\\Sys.SI";
+                    if (File.Exists(file))
                     {
-                        _RSC_SysInfo = (RscSYS.SysInfo)CLR.Archive.LoadObj(folder, typeof(RscSYS.SysInfo), CLR.Archive.GetMap());
+                        _RSC_SysInfo = (RscSYS.SysInfo)CLR.Archive.LoadObj(file, typeof(RscSYS.SysInfo), CLR.Archive.GetMap());
                         if (_RSC_SysInfo != null) // Always update version
                              _RSC_SysInfo.Version = RSCVersion;
                     }
@@ -510,25 +510,25 @@ namespace CS.Base.Doc
         /// </summary>
         public static bool IsPlatformAdded(RSCAppID app, string MapID)
         {
-            List<string> miids = new List<string>();
-            if (app == RSCAppID.RS2) miids.AddRange(MapIDs_FS);
-            if (app == RSCAppID.RSP) miids.AddRange(MapIDs_U12);
-            if (app == RSCAppID.RSS) miids.AddRange(MapIDs_U19);
-            if (app == RSCAppID.RSU) miids.AddRange(MapIDs_UNV);
+            List<string> mapIDs = new List<string>();
+            if (app == RSCAppID.RS2) mapIDs.AddRange(MapIDs_FS);
+            if (app == RSCAppID.RSP) mapIDs.AddRange(MapIDs_U12);
+            if (app == RSCAppID.RSS) mapIDs.AddRange(MapIDs_U19);
+            if (app == RSCAppID.RSU) mapIDs.AddRange(MapIDs_UNV);
 
-            string folder;
+            string file;
             // A null MapID or one of any other length skips this specific check.
             if (MapID != null && MapID.Length == 3)
             {
-                folder = CSF.Get(CSFolder.RDS_Media) + "CS.C\\RSC\\SYS\\" + MapID + "\\DEF.ML";
-                if (!File.Exists(folder)) return false; 
+                file = CSF.Get(CSFolder.RDS_Media) + "CS.C\\RSC\\SYS\\" + MapID + "\\DEF.ML";
+                if (!File.Exists(file)) return false; 
             }
            
             
-            foreach (string id in miids)
+            foreach (string id in mapIDs)
             {
-                folder = CSF.Get(CSFolder.RDS_Media) + "CS.C\\RSC\\SYS\\" + id + "\\DEF.ML"; 
-                if (File.Exists(folder)) return true; 
+                file = CSF.Get(CSFolder.RDS_Media) + "CS.C\\RSC\\SYS\\" + id + "\\DEF.ML"; 
+                if (File.Exists(file)) return true; 
             }
 
             return false; 
@@ -551,13 +551,13 @@ namespace CS.Base.Doc
             {
                 try
                 {
-                    string folder = CSF.Get(CSFolder.RDS_Media) +  "CS.C\\RSC\\SYS\\" + lid + "\\DEF.ML"; 
+                    string file = CSF.Get(CSFolder.RDS_Media) +  "CS.C\\RSC\\SYS\\" + lid + "\\DEF.ML"; 
                     RSCMapLib mapLib = null;
-                    if (!File.Exists(folder)) continue;  // Map lib is not added continue
+                    if (!File.Exists(file)) continue;  // Map lib is not added continue
 
                     try 
                     {
-                        mapLib = (RSCMapLib)CLR.Archive.LoadObj(folder, typeof(RSCMapLib), CLR.Archive.GetMap());
+                        mapLib = (RSCMapLib)CLR.Archive.LoadObj(file, typeof(RSCMapLib), CLR.Archive.GetMap());
                         // Loaded libraries start as UnRegistered; UpdateRegStatus then sets the
                         // real state.
                         mapLib.Status = RegStatus.UnRegistered; 
@@ -652,7 +652,7 @@ namespace CS.Base.Doc
             // Device settings are pushed on every call, even after initialisation; the language
             // is pushed again once LoadDeafaultInfo has read the saved one.
             Device.CsDevManager.iLanguage = (int)InnerLanID;
-            Device.CsDevManager.software = HW_StName;
+            Device.CsDevManager.software = SoftwareName;
             Device.CsDevManager.userType = HWType; 
             if (bInited) return;
             Core.System.Init_CSC(Cat, ID);
@@ -676,10 +676,10 @@ namespace CS.Base.Doc
         {
             try
             {
-                string srcFolder = CSF.Get(CSFolder.RDS_Media_CS) + "RSC\\SYS\\Sys.DI";
-                if (File.Exists(srcFolder))
+                string srcFile = CSF.Get(CSFolder.RDS_Media_CS) + "RSC\\SYS\\Sys.DI";
+                if (File.Exists(srcFile))
                 {
-                    _DfSysInfo = (DefaultRSCInfo)CLR.Archive.Load_XMLObj(srcFolder, typeof(DefaultRSCInfo));
+                    _DfSysInfo = (DefaultRSCInfo)CLR.Archive.Load_XMLObj(srcFile, typeof(DefaultRSCInfo));
                     InnerLanID = _DfSysInfo.LanguageID;
                     languageID = _DfSysInfo.LanguageID;
                     // For these map library IDs the text is forced to English while the saved
