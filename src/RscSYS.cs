@@ -266,10 +266,10 @@ namespace CS.Base.Doc
                 _RSC_SysInfo = new SysInfo();
                 _RSC_SysInfo.Version = RSCVersion;
                 _RSC_SysInfo.User = RscSYS.UserType.User;
-                string MacroRoom = "CS.C\\RSC\\Map\\robot\\car.rdi";
-                string MacroRoomR3 = "CS.C\\RSC\\Map\\robot\\carR3.rdi";
+                string CarRDIFile = "CS.C\\RSC\\Map\\robot\\car.rdi";
+                string CarR3RDIFile = "CS.C\\RSC\\Map\\robot\\carR3.rdi";
 
-                #region U8
+                #region FS
                 RscSYS.RSCPlatform rp = new RscSYS.RSCPlatform();
                 {
                     rp.AppID = RscSYS.RSCAppID.RS2;
@@ -295,7 +295,7 @@ namespace CS.Base.Doc
                     rp.MovingObjInWorld2 = 0;
                     rp.Name = "CoSpace Rescue : FS";
                     rp.NameCN = "酷思倍搜救：新秀";
-                    rp.RDIFile = MacroRoomR3;
+                    rp.RDIFile = CarR3RDIFile;
                     rp.Status = RscSYS.RegStatus.UnRegistered;
 
                     // Each block stores its platform by AppID, so the order of the blocks does not
@@ -328,14 +328,14 @@ namespace CS.Base.Doc
                     rp.MovingObjInWorld2 = 0;
                     rp.Name = "CoSpace Rescue : U12";
                     rp.NameCN = "酷思倍搜救：U12";
-                    rp.RDIFile = MacroRoomR3;
+                    rp.RDIFile = CarR3RDIFile;
                     rp.Status = RscSYS.RegStatus.UnRegistered;
 
                     _RSC_SysInfo.platforms[(int)rp.AppID] = rp;
                 }
                 #endregion
 
-                #region U15
+                #region U19
                 {
                     rp = new RSCPlatform();
                     rp.AppID = RscSYS.RSCAppID.RSS;
@@ -359,14 +359,14 @@ namespace CS.Base.Doc
                     rp.MovingObjInWorld2 = 0;
                     rp.Name = "CoSpace Rescue : U19";
                     rp.NameCN = "酷思倍搜救：U19";
-                    rp.RDIFile = MacroRoom;
+                    rp.RDIFile = CarRDIFile;
                     rp.Status = RscSYS.RegStatus.UnRegistered;
 
                     _RSC_SysInfo.platforms[(int)rp.AppID] = rp;
                 }
                 #endregion
 
-                #region U18
+                #region University
                 {
                     rp = new RSCPlatform();
                     rp.AppID = RscSYS.RSCAppID.RSU;
@@ -390,7 +390,7 @@ namespace CS.Base.Doc
                     rp.MovingObjInWorld2 = 3;
                     rp.Name = "CoSpace Rescue : University";
                     rp.NameCN = "酷思倍搜救：大学";
-                    rp.RDIFile = MacroRoom;
+                    rp.RDIFile = CarRDIFile;
                     rp.Status = RscSYS.RegStatus.UnRegistered;
 
                     _RSC_SysInfo.platforms[(int)rp.AppID] = rp;
@@ -418,7 +418,7 @@ namespace CS.Base.Doc
                     rp.MovingObjInWorld2 = 3;
                     rp.Name = "RCJ CoSpace Rescue--Advance";
                     rp.NameCN = "酷思倍RCJ搜救--高级";
-                    rp.RDIFile = MacroRoom;
+                    rp.RDIFile = CarRDIFile;
                     rp.Status = RscSYS.RegStatus.UnRegistered;
 
                     _RSC_SysInfo.platforms[(int)rp.AppID] = rp;
@@ -445,7 +445,7 @@ namespace CS.Base.Doc
                     rp.MovingObjInWorld2 = 3;
                     rp.Name = "RCJ CoSpace Rescue--Preliminary";
                     rp.NameCN = "酷思倍RCJ搜救--基础";
-                    rp.RDIFile = MacroRoom;
+                    rp.RDIFile = CarRDIFile;
                     rp.Status = RscSYS.RegStatus.UnRegistered;
 
                     _RSC_SysInfo.platforms[(int)rp.AppID] = rp;
